@@ -222,10 +222,14 @@ public class enemy_spawner : MonoBehaviour {
 					
 				if( heli_generated < number_of_total_heli)
 				{
-					// heli_generated rises on every call, including calls where make_heli
-					// instantiates nothing.
+					// heli_generated rises only when make_heli instantiates a helicopter, not
+					// when two are still flying.
+					GameObject last_heli = instatiate_prf_heli;
 					make_heli();
-					heli_generated++;
+					if(instatiate_prf_heli != last_heli)
+					{
+						heli_generated++;
+					}
 				}
 				can_gen_heli = false;
 					}

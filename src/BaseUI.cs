@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BaseUI : MonoBehaviour {
+
+	public enum Mode
+	{
+		Normal,
+		Pause
+	}
+}

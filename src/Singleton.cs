@@ -1,0 +1,18 @@
+/// <summary>
+/// One shared T for the whole game, made on first use; it outlives scene loads.
+/// </summary>
+public class Singleton<T> where T : new()
+{
+	private static T instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (instance == null) {
+				instance = new T ();
+			}
+			return instance;
+		}
+	}
+}

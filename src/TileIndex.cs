@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TileIndex : MonoBehaviour {
+
+	public int thisTileIndex;
+}
