@@ -26,7 +26,7 @@ public class JobTests
 		Assert.Contains("                      5\n\n", shown);
 		game_starter briefing = Find<game_starter>();
 		Assert.True(briefing.mission_2_Patches.All(p => p.activeSelf));
-		Assert.False(briefing.mission_1_Patches.Any(p => p.activeSelf));
+		Assert.DoesNotContain(briefing.mission_1_Patches, p => p.activeSelf);
 		Assert.False(briefing.Direction_light_2.activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(UI.startGamePanel.activeSelf);
@@ -50,7 +50,8 @@ public class JobTests
 		float[] spawned = wave.Select(s => s.transform.position.z).ToArray();
 		Then("wait 3");
 		Assert.Equal(4, Count("enemy_soldier"));
-		Assert.All(wave, s => Assert.InRange(spawned[System.Array.IndexOf(wave, s)] - s.transform.position.z, 8.5f, 9.5f));
+		for (int i = 0; i < wave.Length; i++)
+			Assert.InRange(spawned[i] - wave[i].transform.position.z, 8.5f, 9.5f);
 		Assert.True(Sometime(10, () => Object.FindObjectsOfType<enemy_bullet_mover>().Length > 0));
 		Then("wait 15");
 		Assert.All(wave, s => Assert.True(s == null));
