@@ -9,9 +9,9 @@ public static class LevelScene
 	{
 		// Prefabs, out of the scene.
 		GameObject blood = Prefab(Make("blood")), explosion = Prefab(Make("explosion"));
-		GameObject enemyBullet = Projectile("enemy_bullet", "Untagged", null);
+		GameObject enemyBullet = Projectile<Projectile>("enemy_bullet", "Untagged", null);
 		enemyBullet.AddComponent<enemy_bullet_mover>();
-		GameObject enemyRocket = Projectile("enemy_rocket", "Untagged", explosion);
+		GameObject enemyRocket = Projectile<Projectile>("enemy_rocket", "Untagged", explosion);
 		enemy_bullet_mover rocketMover = enemyRocket.AddComponent<enemy_bullet_mover>();
 		rocketMover.is_rocket = true;
 		rocketMover.damage = 15;
@@ -35,9 +35,9 @@ public static class LevelScene
 		flag.AddComponent<FlagCollider>();
 		GameObject jet = Make("jet");
 		jet.AddComponent<jet_controller>();
-		GameObject bullet = Projectile("bullet", "Bullet", explosion);
+		GameObject bullet = Projectile<Projectile>("bullet", "Bullet", explosion);
 		bullet.AddComponent<player_bullet_mover>();
-		GameObject rocket = Projectile("rocket", "Bullet", explosion);
+		GameObject rocket = Projectile<Damage>("rocket", "Bullet", explosion);
 		rocket.AddComponent<player_bullet_mover>();
 		rocket.GetComponent<Damage>().Damage = 100;
 		foreach (GameObject prefab in new[] { enemyBullet, enemyRocket, soldier, train, heli, flag, jet, bullet, rocket })
@@ -148,12 +148,11 @@ public static class LevelScene
 	}
 
 	// A projectile whose hit ("Active") shows the explosion; the player's rocket carries Damage.
-	static GameObject Projectile(string name, string tag, GameObject explosion)
+	static GameObject Projectile<T>(string name, string tag, GameObject explosion) where T : Projectile, new()
 	{
 		GameObject go = Make(name, tag);
 		Box(go, 0.3f, 0.3f, 0.3f);
-		Projectile hit = name == "rocket" ? go.AddComponent<Damage>() : go.AddComponent<Projectile>();
-		hit.explosion = explosion;
+		go.AddComponent<T>().explosion = explosion;
 		return go;
 	}
 

@@ -25,10 +25,10 @@ namespace UnityEngine
 
 		internal Object Copy() { return (Object)MemberwiseClone(); }
 
-		// Clones the whole object with its children and scripts; Awake and OnEnable run at once.
+		// Clones the whole game object with its children and scripts; Awake and OnEnable run at once.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			GameObject source = (GameObject)(Object)original;
 			List<Component> made = new List<Component>();
 			GameObject clone = Engine.Clone(source, null, made);
 			clone.name = source.name + "(Clone)";
@@ -36,7 +36,7 @@ namespace UnityEngine
 			clone.transform.rotation = rotation;
 			foreach (Component c in made)
 				Engine.Added(c);
-			return original is GameObject ? (T)(Object)clone : (T)(Object)clone.components.First(c => c.GetType() == original.GetType());
+			return (T)(Object)clone;
 		}
 
 		// Destroys the game object (or the component's object) at the end of the frame, or t seconds of game time later.
