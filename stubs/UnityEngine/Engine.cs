@@ -109,10 +109,10 @@ namespace UnityEngine
 				Call(b, "OnEnable");
 		}
 
-		internal static GameObject Clone(GameObject source, Transform parent, List<Component> made)
+		internal static GameObject Clone(GameObject source, List<Component> made)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject root = Copy(source, parent, map, made);
+			GameObject root = Copy(source, null, map, made);
 			foreach (Component c in made)
 				Remap(c, map);
 			return root;

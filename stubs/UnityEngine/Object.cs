@@ -30,7 +30,7 @@ namespace UnityEngine
 		{
 			GameObject source = (GameObject)(Object)original;
 			List<Component> made = new List<Component>();
-			GameObject clone = Engine.Clone(source, null, made);
+			GameObject clone = Engine.Clone(source, made);
 			clone.name = source.name + "(Clone)";
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
@@ -39,19 +39,17 @@ namespace UnityEngine
 			return (T)(Object)clone;
 		}
 
-		// Destroys the game object (or the component's object) at the end of the frame, or t seconds of game time later.
+		// Destroys the game object at the end of the frame, or t seconds of game time later.
 		public static void Destroy(Object obj, float t = 0)
 		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (!ReferenceEquals(go, null))
-				Engine.destroys.Add(new KeyValuePair<GameObject, float>(go, Time.time + t));
+			Engine.destroys.Add(new KeyValuePair<GameObject, float>((GameObject)obj, Time.time + t));
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+			return Engine.Live().SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 	}
 
