@@ -110,7 +110,7 @@ public static class LevelScene
 		briefing.mission_1_Patches = Several("mission 1 patch", 3);
 		briefing.mission_2_Patches = Several("mission 2 patch", 3);
 		briefing.Direction_light_1 = Make("Directional Light 1", "Untagged", null, Vector3.zero, false);
-		briefing.Direction_light_2 = Make("Directional Light 2");
+		briefing.Direction_light_2 = Make("Directional Light 2", "Untagged", null, Vector3.zero, false);
 	}
 
 	static GameObject Make(string name, string tag = "Untagged", Transform parent = null, Vector3 position = default(Vector3), bool active = true)

@@ -406,14 +406,13 @@ public class UIController : BaseUI {
 		rocket_remaining=missile_count;
 		missileText.text = rocket_remaining.ToString ();
 		Debug.Log ("In refresh Value function  rocket_remaining"+rocket_remaining);
-		// From 3 saved to 7 missiles, 4 is sent. If the count did not grow, the saved count itself
-		// is sent.
+		// From 3 saved to 7 missiles, 4 is sent. If the count did not grow, 0 is sent.
 		if (missile_count > last_saved_missile_count && rocket_launcher_obj != null) {
 			int increment_val = missile_count - last_saved_missile_count;
 			print (increment_val);
 			rocket_launcher_obj.SendMessage ("increase_rockets", increment_val);
 		} else if(rocket_launcher_obj != null){
-			rocket_launcher_obj.SendMessage ("increase_rockets", last_saved_missile_count);
+			rocket_launcher_obj.SendMessage ("increase_rockets", 0);
 		}
 	}
 	

@@ -78,7 +78,8 @@ public class enemy_controller : MonoBehaviour {
 			{
 				is_running = false;
 				anim_animator.SetBool("Run" , false);
-				if(!is_dead)
+				// A soldier that became active on the way is already shooting in its one loop.
+				if(!is_dead && !isActive)
 				{
 					perform_Shooting();
 				}

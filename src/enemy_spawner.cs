@@ -295,6 +295,11 @@ public class enemy_spawner : MonoBehaviour {
 						instatiate_prf_heli = (GameObject)Instantiate(heli_prefab, start_heli_positions, Quaternion.identity);
 					}
 				}
+				else
+				{
+					// Two are flying: nothing is made, and the last one made keeps its side.
+					return;
+				}
 			}
 			else
 			{
@@ -345,12 +350,14 @@ public class enemy_spawner : MonoBehaviour {
 		// 60 units to the side, 10 up and 300 ahead of the player.
 		start_heli_positions = new Vector3(player.transform.position.x - 60.1f , player.transform.position.y + 10, player.transform.position.z + 300);
 		is_left_heli = true;
+		is_right_heli = false;
 	}
 	public void set_heli_pos_right()
 	{
 		print("set_heli_pos_right");
 		start_heli_positions = new Vector3(player.transform.position.x + 60.2f , player.transform.position.y + 10, player.transform.position.z + 300);
 		is_right_heli = true;    
+		is_left_heli = false;
 	}
 	public void Rest_timer_enemy()
 	{

@@ -92,7 +92,7 @@ public class game_starter : MonoBehaviour {
 			RenderSettings.fogColor =new  Color(0.3372549f,0.30980393f,0.25882354f,1);
 			RenderSettings.ambientLight =new  Color(0.20392157f,0.20392157f,0.20392157f,1);
 
-			Direction_light_2.SetActive (false);
+			Direction_light_2.SetActive (true);
 
 		} else {
 

@@ -36,10 +36,10 @@ public class train_movetowords : MonoBehaviour {
 	void Update () 
 	{
 
-		// Returning here skips destroy_enemy, so removal is only checked while the train is
-		// moving.
+		// A stopped train only waits to be removed once the player has passed it.
 		if(is_running == false)
 		{
+			destroy_enemy();
 			return;
 		}
 

@@ -27,7 +27,7 @@ public class JobTests
 		game_starter briefing = Find<game_starter>();
 		Assert.True(briefing.mission_2_Patches.All(p => p.activeSelf));
 		Assert.DoesNotContain(briefing.mission_1_Patches, p => p.activeSelf);
-		Assert.False(briefing.Direction_light_2.activeSelf);
+		Assert.True(briefing.Direction_light_2.activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(UI.startGamePanel.activeSelf);
 	}
@@ -53,7 +53,9 @@ public class JobTests
 		for (int i = 0; i < wave.Length; i++)
 			Assert.InRange(spawned[i] - wave[i].transform.position.z, 8.5f, 9.5f);
 		Assert.True(Sometime(10, () => Object.FindObjectsOfType<enemy_bullet_mover>().Length > 0));
-		Then("wait 15");
+		// One loop a soldier: no shot once the player is well past where it stands.
+		var shots = new System.Collections.Generic.HashSet<enemy_bullet_mover>();
+		Assert.False(Sometime(15, () => Object.FindObjectsOfType<enemy_bullet_mover>().Where(shots.Add).Any(b => Player.position.z - b.transform.position.z > 30)));
 		Assert.All(wave, s => Assert.True(s == null));
 	}
 

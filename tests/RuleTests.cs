@@ -131,4 +131,20 @@ public class RuleTests
 		Then("AirStrikeBtn", "MediPackBtn", "wait 20");
 		Assert.Equal(1, Count("Enemy"));
 	}
+
+	[Fact]
+	public void A_new_helicopter_comes_on_the_side_away_from_the_one_flying_and_two_flying_keep_their_sides()
+	{
+		Play(10, "tap", "wait 66");
+		heli_controller left = Object.FindObjectsOfType<heli_controller>().Single(h => h.value == 0);
+		left.SendMessage("explode");
+		Then("wait 5");
+		heli_controller made = Object.FindObjectsOfType<heli_controller>().Single(h => h.transform.position.x < Player.position.x);
+		Assert.Equal(new[] { 0f, 1f }, new float[] { made.value, made.transform.localScale.x });
+		Play(10);
+		PlayerPrefs.SetInt("armour_selected", 20);
+		Reload();
+		Then("tap", "wait 91");
+		Assert.Equal(new[] { 0, 1 }, Object.FindObjectsOfType<heli_controller>().Select(h => h.value).OrderBy(v => v));
+	}
 }
