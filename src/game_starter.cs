@@ -46,7 +46,7 @@ public class game_starter : MonoBehaviour {
 		// On this path level_no stays 0, so the briefing shows entry 0.
 		if (play_it_is) {
 
-			GameManager gametar = Camera.main.GetComponent<GameManager> ();
+			GameManager game_manager = Camera.main.GetComponent<GameManager> ();
 
 		} else {
 

@@ -128,9 +128,9 @@ public class purchase_succeeded : MonoBehaviour {
 
 			if (GameObject.FindGameObjectWithTag ("ingamegui") != null) {
 				
-				GameObject player = GameObject.FindGameObjectWithTag ("ingamegui");
+				GameObject ingame_gui = GameObject.FindGameObjectWithTag ("ingamegui");
 				
-				player.SendMessage ("coins_increased");
+				ingame_gui.SendMessage ("coins_increased");
 				
 				
 			}
