@@ -167,11 +167,11 @@ public class enemy_controller : MonoBehaviour {
 				is_dead = true;
 				
 				// Random.Range(0,3) is drawn up to twice, giving Die 1/3, Die1 2/9 and Die2 4/9.
-				if(UnityEngine.Random.Range(0,3) == 1)
+				if(Random.Range(0,3) == 1)
 				{
 					anim_animator.SetBool("Die" , true);
 				}
-				else if(UnityEngine.Random.Range(0,3) == 2)
+				else if(Random.Range(0,3) == 2)
 				{
 					anim_animator.SetBool("Die1" , true);
 				}

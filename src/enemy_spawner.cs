@@ -279,7 +279,7 @@ public class enemy_spawner : MonoBehaviour {
 			// new one goes on the opposite side. A value of 0 sends it right and 1 sends it left.
 			if (GameObject.Find("heli") != null)
 			{
-				heli_controller[] objs = FindObjectsOfType<heli_controller>() as heli_controller[];
+				heli_controller[] objs = FindObjectsOfType<heli_controller>();
 				int arrayLength = objs.Length;
 				if (arrayLength < 2)
 				{
@@ -319,7 +319,7 @@ public class enemy_spawner : MonoBehaviour {
 				is_right_heli = false;
 				// Right-side helis are mirrored by a negative x scale and marked value 1.
 				// Left-side helis are marked 0.
-				instatiate_prf_heli.gameObject.transform.localScale = new Vector3(-1, instatiate_prf_heli.gameObject.transform.localScale.y , instatiate_prf_heli.gameObject.transform.localScale.z);
+				instatiate_prf_heli.transform.localScale = new Vector3(-1, instatiate_prf_heli.transform.localScale.y , instatiate_prf_heli.transform.localScale.z);
 					instatiate_prf_heli.GetComponent<heli_controller>().value = 1;
 			}
 			print("invoke heli after "  );

@@ -56,7 +56,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 			if(counter >= 5)
 			{
 				counter = 0;
-				float dist = Vector3.Distance(player.transform.position , transform.root.gameObject.transform.position);
+				float dist = Vector3.Distance(player.position , transform.root.position);
 				if(dist < min_distance)
 				{
 					can_fire = true;

@@ -44,7 +44,7 @@ public class heli_controller : MonoBehaviour
 
 		if (flying) {
 			// Recomputed every frame while flying, so the goal keeps pace with the player.
-			temp_target = new Vector3 (transform.position.x, transform.position.y, player.transform.position.z + 100);
+			temp_target = new Vector3 (transform.position.x, transform.position.y, player.position.z + 100);
 			Quaternion rotation = Quaternion.LookRotation (temp_target - transform.position);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, 0.03f);
 			transform.Translate (Vector3.forward * 8 * Time.deltaTime);
@@ -150,7 +150,7 @@ public class heli_controller : MonoBehaviour
 	public void set_target_pos ()
 	{
 
-		temp_target = new Vector3 (transform.position.x, transform.position.y, player.transform.position.z - 180 );
+		temp_target = new Vector3 (transform.position.x, transform.position.y, player.position.z - 180 );
 
 	}
 

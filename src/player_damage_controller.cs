@@ -184,10 +184,8 @@ public class player_damage_controller : MonoBehaviour {
 	public void show_damage ()
 	{
 
-		int int_overall_damage = (int)overall_damage;
-
 		if (Singleton<GameController>.Instance.ref_uIController != null) {
-			Singleton<GameController>.Instance.ref_uIController.health_changes (int_overall_damage);
+			Singleton<GameController>.Instance.ref_uIController.health_changes ((int)overall_damage);
 		}
 
 	}
