@@ -36,13 +36,6 @@ public class train_movetowords : MonoBehaviour {
 	void Update () 
 	{
 
-		// A stopped train only waits to be removed once the player has passed it.
-		if(is_running == false)
-		{
-			destroy_enemy();
-			return;
-		}
-
 		if (is_running == true)
 		{
 			transform.position = Vector3.MoveTowards(transform.position, target_point, speed * Time.deltaTime);
